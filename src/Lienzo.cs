@@ -1,0 +1,166 @@
+using AppKit;
+using System;
+using NGraphics;
+
+namespace iCalcu
+{
+public class Lienzo
+{
+    private static double neutro = double.NegativeInfinity;
+    private IImageCanvas canvas;
+    private NGraphics.Font fuente;
+    private double Xintervalo = 1;
+
+    public Lienzo()
+    {
+        fuente = new NGraphics.Font("arial", 14);
+    }
+
+    /// <summary>
+    /// Draws the formula over a dark gradient with axes and caption; proc 1 plots across -180..180
+    /// in degree mode, proc 2 draws short dots, proc 3 joins points into lines.
+    /// </summary>
+    public NSImage NuevaGrafica(int pantalla_Ancho, int pantalla_Alto, string formula, int proc, double interv = 1)
+    {
+        // Se calculan los puntos donde empiezan y terminan los ejes coordenados
+        double Xorigen = pantalla_Ancho / Xintervalo / 2d;
+        double Yorigen = pantalla_Alto / 2;
+        double Xoriginal = -Xorigen;
+        // Xorigen was computed above with the previous interval, so the new one only takes effect
+        // from the next call.
+        Xintervalo = interv;
+
+        double Yorigen_neutro = Yorigen;
+        double Xorigen_neutro = Xoriginal;
+
+        bool dibujar_ = false;
+        double X_neutro = 0, Y_neutro = 0;
+
+        canvas = Platforms.Current.CreateImageCanvas(
+            new Size(pantalla_Ancho, pantalla_Alto), 2);
+
+        var gradiente = new LinearGradientBrush(
+                Point.Zero, Point.OneY,
+                Colors.Black, Colors.DarkGray);
+
+        canvas.FillRectangle(new Rect(canvas.Size), gradiente);
+
+        // Dibuja las líneas de los ejes coordenados
+        canvas.FillPath(new PathOp[] {
+              new MoveTo (40, 60),
+              new LineTo (120, 60),
+              new LineTo (80, 30),
+              new ClosePath (),
+        }, Colors.Blue);
+
+        canvas.DrawLine(Xorigen, 0, Xorigen, pantalla_Alto, Colors.Yellow, 1);
+        canvas.DrawLine(0, Yorigen, pantalla_Ancho, Yorigen, Colors.Orange, 1);
+        canvas.DrawText("y=" + formula, new Point(0, 30), fuente, Colors.Yellow);
+
+        Matematica R = new Matematica();
+
+        if (proc != 1)
+        {
+            for (int i = 0; i < pantalla_Ancho; i++)
+            {
+                Xorigen_neutro += Xintervalo;
+
+                try
+                {
+                    Yorigen_neutro = R.resolver(formula, Xorigen_neutro);
+                }
+                catch (Exception) { R.excepción = Matematica._Sintaxis; }
+
+                // An infinite result is marked as a math error, so that point is skipped like a
+                // failed evaluation.
+                if ((double.IsPositiveInfinity(Yorigen_neutro)) ||
+                    (double.IsNegativeInfinity(Yorigen_neutro)))
+                { R.excepción = Matematica._Matematico; }
+
+                double X = (Xorigen_neutro / Xintervalo) + Xorigen;
+                // Screen Y grows downward, so the value is negated before being offset by the
+                // horizontal axis.
+                double Y = (Yorigen_neutro * -1) + Yorigen;
+                if (R.excepción <= Matematica._Alerta)
+                {
+                    if (proc == 2)
+                    {
+                        canvas.DrawLine(X - 0.5, Y - 0.5, X, Y, Colors.Green, 1.0f);
+                    }
+                    else if (proc == 3)
+                    {
+                        // The first valid point only sets dibujar_, so a line never starts from
+                        // the zeroed X_neutro and Y_neutro.
+                        if (dibujar_) canvas.DrawLine(X_neutro, Y_neutro, X, Y, Colors.Green, 1.0f);
+                        else dibujar_ = true;
+                    }
+
+                    X_neutro = X;
+                    Y_neutro = Y;
+
+                    if (R.raíz)
+                    {
+                        R.Raíz = true;
+                        Yorigen_neutro = R.resolver(formula, Xorigen_neutro);
+                        R.raíz = false;
+                        R.Raíz = false;
+                        // 57.29577951308232 is 180/π, so a radian result becomes degrees before
+                        // plotting; the same factor is used in the degree-mode loop.
+                        Yorigen_neutro *= 57.29577951308232;
+                        double XX = (Xorigen_neutro / Xintervalo) + Xorigen;
+                        double YY = (Yorigen_neutro * -1) + Yorigen;
+                        canvas.DrawLine(XX, YY, XX + 0.5, YY + 0.5, Colors.Green, 1.0f);
+                    }
+                }
+                else { dibujar_ = false; }
+            }
+        }
+        else
+        {
+            int angulo = R.drg();
+            // drg is set to 0 for the sweep and the previous value, saved just above, is put back
+            // once the loop ends.
+            R.drg(0);
+
+            // The bound 181 makes x = 180 the last sample when interv is 1.
+            for (double x = -180; x < 181; x += interv)
+            {
+                Yorigen_neutro = R.resolver(formula, x);
+                Yorigen_neutro *= 57.29577951308232;
+
+                double X = (x) + Xorigen;
+                double Y = (Yorigen_neutro * -1) + Yorigen;
+
+                if (R.excepción <= Matematica._Alerta)
+                {
+                    if (dibujar_)
+                    {
+                        canvas.DrawLine(X_neutro, Y_neutro, X, Y, Colors.Blue, 1.0f);
+                    }
+                    dibujar_ = true;
+                }
+                else { dibujar_ = false; }
+
+                X_neutro = X;
+                Y_neutro = Y;
+
+                if (R.raíz)
+                {
+                    R.Raíz = true;
+                    Yorigen_neutro = R.resolver(formula, x);
+                    R.raíz = false;
+                    R.Raíz = false;
+                    Yorigen_neutro *= 57.29577951308232;
+                    X = (x) + Xorigen;
+                    Y = (Yorigen_neutro * -1) + Yorigen;
+                    canvas.DrawLine(X, Y, X + 0.5, Y + 0.5, Colors.Blue, 1.0f);
+                }
+            }
+            R.drg(angulo);
+        }
+
+
+        return Conversions.GetNSImage(canvas.GetImage());
+    }
+}
+}
