@@ -10,10 +10,16 @@ public class Lienzo
     private IImageCanvas canvas;
     private NGraphics.Font fuente;
     private double Xintervalo = 1;
+    private Matematica R;
 
-    public Lienzo()
+    /// <summary>
+    /// The graph is evaluated with the calculator's Matematica, so its memories and angle mode
+    /// apply.
+    /// </summary>
+    public Lienzo(Matematica calculadora)
     {
         fuente = new NGraphics.Font("arial", 14);
+        R = calculadora;
     }
 
     /// <summary>
@@ -56,8 +62,6 @@ public class Lienzo
         canvas.DrawLine(Xorigen, 0, Xorigen, pantalla_Alto, Colors.Yellow, 1);
         canvas.DrawLine(0, Yorigen, pantalla_Ancho, Yorigen, Colors.Orange, 1);
         canvas.DrawText("y=" + formula, new Point(0, 30), fuente, Colors.Yellow);
-
-        Matematica R = new Matematica();
 
         if (proc != 1)
         {
@@ -158,6 +162,8 @@ public class Lienzo
             }
             R.drg(angulo);
         }
+        // The calculator's own formulas read x as 0 again.
+        R.clear();
 
 
         return Conversions.GetNSImage(canvas.GetImage());

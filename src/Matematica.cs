@@ -94,7 +94,7 @@ namespace iCalcu{
             // One slot per letter. memorias holds numeric values; Memorias holds strings.
             memorias = new ArrayList();
             for(int x = 0; x < letras; x++){
-                memorias.Add(0);
+                memorias.Add(0.0);
     		}
             Memorias = new ArrayList();
             for(int x = 0; x < letras; x++){
@@ -386,7 +386,7 @@ namespace iCalcu{
 							if(y > 0 && operación[y-1]==false){
 								Arreglo.Insert(y,'*');
 								operación.Insert(y, true);
-								y++;
+								y++;fórmula_Largo++;
 							}
                             Arreglo[y] = Ans;
 							operación[y]= false;
@@ -395,7 +395,7 @@ namespace iCalcu{
 							if(y > 0 && operación[y-1]==false){
 								Arreglo.Insert(y,'*');
 								operación.Insert(y, true);
-								y++;
+								y++;fórmula_Largo++;
 							}
                             Arreglo[y] = Math.PI;
 							operación[y]= false;
@@ -404,7 +404,7 @@ namespace iCalcu{
 							if(y > 0 && operación[y-1]==false){
 								Arreglo.Insert(y,'*');
 								operación.Insert(y, true);
-								y++;
+								y++;fórmula_Largo++;
 							}
 							Arreglo[y] = Random();
 							operación[y]= false;
@@ -413,7 +413,7 @@ namespace iCalcu{
 							if(y > 0 && operación[y-1]==false){
 								Arreglo.Insert(y,'*');
 								operación.Insert(y, true);
-								y++;
+								y++;fórmula_Largo++;
 							}
                             // Memory letters index from 0: 'A' (code 65) reads memorias[0].
                             Arreglo[y] = memorias[símbolo(y)-65];
@@ -432,7 +432,7 @@ namespace iCalcu{
 				    if(posX > 0 && operación[posX-1]==false){
 					Arreglo.Insert(posX,'*');
 					operación.Insert(posX, true);
-					posX++;
+					posX++;fórmula_Largo++;
 				    }
                         posX++;
                     }
@@ -458,7 +458,7 @@ namespace iCalcu{
 			    while(dateCont < fórmula_Largo){
                     if(operación[dateCont]==true && símbolo(dateCont)=='{'){
                         if(!fecha){
-                            aux = DateTime.Now.ToFileTimeUtc();
+                            aux = DateTime.Now.Ticks;
                             fecha = true;
                         }
                         if(operación[dateCont+1]==true && símbolo(dateCont+1)=='}'){
@@ -470,17 +470,18 @@ namespace iCalcu{
                             string dt = "";
                             operación[dateCont]= false;
                             int i = dateCont+1;
-                            while(símbolo(i) != '}'){
-                                dt += símbolo(i).ToString();
+                            // Each removal moves the next token into place i, numbers and signs alike.
+                            while(!(operación[i]==true && símbolo(i)=='}')){
+                                dt += Convert.ToString(Arreglo[i]);
                                 Arreglo.RemoveAt(i);
                                 operación.RemoveAt(i);
-                                i++;
+                                fórmula_Largo--;
                             }
-                            Arreglo[dateCont]= DateTime.Parse(dt).ToFileTimeUtc();
-                            dateCont = i;
+                            Arreglo[dateCont]= (double)DateTime.Parse(dt).Ticks;
                         }
                         Arreglo.RemoveAt(dateCont+1);
                         operación.RemoveAt(dateCont+1);
+                        fórmula_Largo--;
 				    }
 				    dateCont++;
 				}
@@ -657,7 +658,7 @@ namespace iCalcu{
 						if(p > 0 && operación[p-1]==false){
 							Arreglo.Insert(p,'*');
 							operación.Insert(p, true);
-							p++;
+							p++;fórmula_Largo++;
 						}
 						//Probar que el siguiente signo no sea nada
 						if(p+1<fórmula_Largo && !operación[p+1]){
@@ -679,7 +680,7 @@ namespace iCalcu{
 						if(i > 0 && operación[i-1]==false){
 							Arreglo.Insert(i,'*');
 							operación.Insert(i, true);
-							i++;
+							i++;fórmula_Largo++;
 						}
 				    double Valor = round(Math.Ceiling(invLog(número(i+1))*10000000000)/10000000000);
                         Arreglo[i] = Valor;
@@ -719,7 +720,7 @@ namespace iCalcu{
 						if(i > 0 && operación[i-1]==false){
 							Arreglo.Insert(i,'*');
 							operación.Insert(i, true);
-							i++;
+							i++;fórmula_Largo++;
 						}
                         double Valor = número(i+1);
 						// Square root of a negative number stops the whole evaluation at once,
@@ -737,7 +738,23 @@ namespace iCalcu{
                         fórmula_Largo --;i++;
                     }
 				    else i++;
-				}				
+				}
+				//Raíz cúbica q
+			    for(int i = 0; i < fórmula_Largo;){
+                    if(operación[i]==true && símbolo(i)=='q'){
+						if(i > 0 && operación[i-1]==false){
+							Arreglo.Insert(i,'*');
+							operación.Insert(i, true);
+							i++;fórmula_Largo++;
+						}
+                        Arreglo[i] = raizCúbica(número(i+1));
+                        operación[i] = false;
+                        Arreglo.RemoveAt(i+1);
+                        operación.RemoveAt(i+1);
+                        fórmula_Largo --;i++;
+                    }
+				    else i++;
+				}
 				//Raiz enesima|n r|
 			    for(int i = 1; i < fórmula_Largo;){
                     if(operación[i]==true && símbolo(i)== 'r'){
@@ -761,7 +778,7 @@ namespace iCalcu{
 						if(i > 0 && operación[i-1]==false){
 							Arreglo.Insert(i,'*');
 							operación.Insert(i, true);
-							i++;
+							i++;fórmula_Largo++;
 						}
                         double Valor = ln(número(i+1));
                         Arreglo[i] = Valor;
@@ -779,7 +796,7 @@ namespace iCalcu{
 						if(i > 0 && operación[i-1]==false){
 							Arreglo.Insert(i,'*');
 							operación.Insert(i, true);
-							i++;
+							i++;fórmula_Largo++;
 						}
                         double Valor = log(número(i+1));
                         Arreglo[i] = Valor;
@@ -842,7 +859,7 @@ namespace iCalcu{
 						if(i > 0 && operación[i-1]==false){
 							Arreglo.Insert(i,'*');
 							operación.Insert(i, true);
-							i++;
+							i++;fórmula_Largo++;
 						}
                         double Valor = 0;
                         char Tipo = símbolo(i+1);
@@ -868,7 +885,7 @@ namespace iCalcu{
 					if(i > 0 && operación[i-1]==false){
 						Arreglo.Insert(i,'*');
 						operación.Insert(i, true);
-						i++;
+						i++;fórmula_Largo++;
 					}
                         // The argument is converted to radians by radianes. Results within 1e-12
                         // of zero are set to exactly 0, so sin 180 in DEG gives 0 and not about
@@ -892,7 +909,7 @@ namespace iCalcu{
 					if(i > 0 && operación[i-1]==false){
 						Arreglo.Insert(i,'*');
 						operación.Insert(i, true);
-						i++;
+						i++;fórmula_Largo++;
 					}
                         double Valor= Math.Cos(número(i+1)*radianes);
 						if(Math.Abs(Valor) <= infinitésimo){Valor = 0;}
@@ -912,7 +929,7 @@ namespace iCalcu{
 					if(i > 0 && operación[i-1]==false){
 						Arreglo.Insert(i,'*');
 						operación.Insert(i, true);
-						i++;
+						i++;fórmula_Largo++;
 					}
 				    double Valor = número(i+1)*radianes;
 					// When cos is about zero (tan 90 in DEG), 1/cero is an integer division by
@@ -1402,7 +1419,7 @@ namespace iCalcu{
 			}
 			return S;
 		}
-		//Método implícito que calcula la raiz cúbica (no está en funciones)
+		//Método implícito que calcula la raiz cúbica
 		private double raizCúbica(double a){
 			if(a<0)return -raizCúbica(-a);
 			double Xn2 = Math.Sqrt(a);

@@ -173,7 +173,7 @@ namespace iCalcu
         string Respuesta(string entrada)
         {
             string res;
-            formula = entrada;
+            Matematica.Formula = formula = entrada;
             m.Ans = m.resolver(entrada);
             res = Convert.ToString(m.Ans);
             Matematica.ans = m.Ans;
@@ -203,10 +203,10 @@ namespace iCalcu
                 {
                     int posMem = m.mem;
                     double calculo = m.resolver(entrada.Substring(posic));
-                    Matematica.memorias[posMem] = calculo;
-                    // The memory slot is shown as a letter by adding 64. For example, mem 2 is
-                    // shown as 'B'.
-                    sale = Convert.ToString((char)(posMem + 64)) + ":=" + Convert.ToString(Matematica.memorias[posMem]);
+                    Matematica.memorias[posMem - 1] = calculo;
+                    // mem counts A as 1, so the letter is mem + 64 and the slot is mem - 1. For
+                    // example, mem 2 is shown as 'B' and stored in slot 1.
+                    sale = Convert.ToString((char)(posMem + 64)) + ":=" + Convert.ToString(Matematica.memorias[posMem - 1]);
                 }
                 else
                 {
@@ -217,8 +217,8 @@ namespace iCalcu
                     posic = entrada.IndexOf('\"') + 1;
                     int q = entrada.IndexOf('\"', posic);
                     if (q < posic) q = entrada.Length;
-                    funciones[import] = entrada.Substring(posic, q - posic);
-                    sale = Convert.ToString((char)(import + 64)) + ":=\"" + Convert.ToString(funciones[import]) + "\"";
+                    Matematica.Memorias[import - 1] = entrada.Substring(posic, q - posic);
+                    sale = Convert.ToString((char)(import + 64)) + ":=\"" + Convert.ToString(Matematica.Memorias[import - 1]) + "\"";
                 }
             }
             else
@@ -244,7 +244,7 @@ namespace iCalcu
         {
             int c;
             bool existe = false;
-            for (c = 0; c < f3_n; ++c)
+            for (c = 0; c <= f3_n; ++c)
             {
                 if (s.CompareTo(F3[c]) == 0)
                 {
@@ -255,15 +255,16 @@ namespace iCalcu
             if (!existe)
             {
                 F3.Add(s);
-                // c equals f3_n here, because the loop ran to the end. f3_actual therefore points
-                // at the slot the new entry takes before the count grows.
-                f3_actual = c;
+                // c equals f3_n + 1 here, the slot the new entry takes, because the loop ran to
+                // the end. f3_actual points one past it, so the first PRE shows the new entry.
+                f3_actual = c + 1;
                 f3_n++;
             }
             while (f3_n > 27)
             {
                 F3.RemoveAt(0);
-                f3_n = F3.Count;
+                f3_n = F3.Count - 1;
+                f3_actual--;
             }
         }
 
@@ -620,7 +621,7 @@ namespace iCalcu
         {
             if (shift) noShift();
             if (alpha > 0) noAlpha();
-            Lienzo l = new Lienzo();
+            Lienzo l = new Lienzo(m);
 
             imgLienzo.Hidden = false;
             imgLienzo.Image = l.NuevaGrafica(480, 640, Entrada1.StringValue, proceso, 1);
