@@ -120,9 +120,9 @@ namespace iCalcu{
     #region auxiliares      
 		private int maxCifras(){
 			// The length of the text of ln 2 is used as the largest digit count that "dig="
-			// accepts.
+			// accepts, within the 15 decimals that Math.Round takes.
 			String valor = Convert.ToString(Math.Log(2));
-			return valor.Length;
+			return Math.Min(valor.Length, 15);
 		}
 		public void clear(){
 			x = 0;

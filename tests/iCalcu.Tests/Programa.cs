@@ -3,6 +3,7 @@ using System.IO;
 using System.IO.IsolatedStorage;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
+using System.Text.RegularExpressions;
 using Xunit;
 
 // Matematica keeps its state in static fields: the tests run one at a time.
@@ -44,11 +45,12 @@ namespace iCalcu.Tests
 		}
 
 		/// <summary>
-		/// What the program printed after the last action given, up to the end.
+		/// What the program printed, cut at each action: [0] is the launch, [i] what the i-th
+		/// action printed.
 		/// </summary>
-		protected static string Tras (string salida, string accion)
+		protected static string [] Pasos (params string [] acciones)
 		{
-			return salida.Substring (salida.LastIndexOf ("> " + accion + "\n", StringComparison.Ordinal));
+			return Regex.Split (Ejecutar (acciones), "^> .*\n", RegexOptions.Multiline);
 		}
 	}
 }
