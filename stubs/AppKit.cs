@@ -182,9 +182,7 @@ namespace AppKit
 
 	public enum NSAlertStyle
 	{
-		Warning,
-		Informational,
-		Critical
+		Informational = 1
 	}
 
 	public class NSAlert : NSObject

@@ -15,13 +15,13 @@ namespace AppKit
 {
 	public class NSApplication : NSResponder
 	{
-		static readonly BindingFlags Miembros = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.IgnoreCase;
+		static readonly BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.IgnoreCase;
 
 		public static NSApplication SharedApplication { get; private set; }
 
 		public NSApplicationDelegate Delegate { get; set; }
 
-		bool terminado;
+		bool terminated;
 
 		// As the launcher does first: the current folder becomes the bundle's Resources folder.
 		public static void Init ()
@@ -34,9 +34,9 @@ namespace AppKit
 		[Action ("terminate:")]
 		public void Terminate (NSObject sender)
 		{
-			if (terminado)
+			if (terminated)
 				return;
-			terminado = true;
+			terminated = true;
 			Delegate?.WillTerminate (new NSNotification ());
 		}
 
@@ -44,34 +44,34 @@ namespace AppKit
 		{
 			var app = SharedApplication;
 			var plist = XDocument.Load (Path.Combine (AppContext.BaseDirectory, "Info.plist"));
-			var clave = plist.Descendants ("key").First (k => k.Value == "NSMainStoryboardFile");
-			var storyboard = new Storyboard (XDocument.Load (((XElement)clave.NextNode).Value + ".storyboard"), app);
+			var key = plist.Descendants ("key").First (k => k.Value == "NSMainStoryboardFile");
+			var storyboard = new Storyboard (XDocument.Load (((XElement)key.NextNode).Value + ".storyboard"), app);
 
 			Display.Loaded = true;
-			foreach (var controlador in storyboard.Objetos.OfType<NSViewController> ())
-				controlador.ViewDidLoad ();
+			foreach (var controller in storyboard.Objects.OfType<NSViewController> ())
+				controller.ViewDidLoad ();
 			app.Delegate?.DidFinishLaunching (new NSNotification ());
 
-			string linea;
-			while (!app.terminado && (linea = Console.In.ReadLine ()) != null) {
-				Console.WriteLine ("> " + linea);
-				if (storyboard.Acciones.TryGetValue (linea, out var accion))
-					Enviar (linea, accion.emisor, accion.destino);
-				else if (storyboard.PrimerRespondedor is NSTextField campo) {
-					campo.Type (linea);
-					var retorno = storyboard.Acciones.FirstOrDefault (a => a.Value.emisor == campo);
-					if (retorno.Key != null)
-						Enviar (retorno.Key, campo, retorno.Value.destino);
+			string line;
+			while (!app.terminated && (line = Console.In.ReadLine ()) != null) {
+				Console.WriteLine ("> " + line);
+				if (storyboard.Actions.TryGetValue (line, out var action))
+					Send (line, action.sender, action.target);
+				else if (storyboard.FirstResponder is NSTextField field) {
+					field.Type (line);
+					var returnAction = storyboard.Actions.FirstOrDefault (a => a.Value.sender == field);
+					if (returnAction.Key != null)
+						Send (returnAction.Key, field, returnAction.Value.target);
 				}
 			}
 			app.Terminate (app);
 		}
 
 		// Calls the target's [Action] method of that selector with the control as sender.
-		static void Enviar (string selector, NSObject emisor, object destino)
+		static void Send (string selector, NSObject sender, object target)
 		{
 			try {
-				Storyboard.Accion (destino.GetType (), selector).Invoke (destino, new object [] { emisor });
+				Storyboard.ActionMethod (target.GetType (), selector).Invoke (target, new object [] { sender });
 			} catch (TargetInvocationException e) {
 				ExceptionDispatchInfo.Capture (e.InnerException).Throw ();
 			}
@@ -80,95 +80,95 @@ namespace AppKit
 		// The objects of an Interface Builder storyboard, created and connected.
 		class Storyboard
 		{
-			internal readonly List<object> Objetos = new List<object> ();
-			internal readonly Dictionary<string, (NSObject emisor, object destino)> Acciones = new Dictionary<string, (NSObject, object)> ();
-			internal object PrimerRespondedor;
-			readonly Dictionary<string, object> porId = new Dictionary<string, object> ();
-			readonly Dictionary<string, XElement> elementos;
+			internal readonly List<object> Objects = new List<object> ();
+			internal readonly Dictionary<string, (NSObject sender, object target)> Actions = new Dictionary<string, (NSObject, object)> ();
+			internal object FirstResponder;
+			readonly Dictionary<string, object> byId = new Dictionary<string, object> ();
+			readonly Dictionary<string, XElement> elements;
 			readonly NSApplication app;
 
-			static readonly Dictionary<string, Type> controles = new Dictionary<string, Type> {
+			static readonly Dictionary<string, Type> controls = new Dictionary<string, Type> {
 				["button"] = typeof (NSButton), ["buttonCell"] = typeof (NSButtonCell),
 				["textField"] = typeof (NSTextField), ["imageView"] = typeof (NSImageView),
 				["imageCell"] = typeof (NSImageCell), ["menu"] = typeof (NSMenu),
 				["menuItem"] = typeof (NSMenuItem),
 			};
 
-			internal Storyboard (XDocument documento, NSApplication app)
+			internal Storyboard (XDocument document, NSApplication app)
 			{
 				this.app = app;
-				elementos = documento.Descendants ().Where (e => e.Attribute ("id") != null).ToDictionary (e => (string)e.Attribute ("id"));
-				var outlets = documento.Descendants ("outlet").ToList ();
-				var acciones = documento.Descendants ("action").ToList ();
+				elements = document.Descendants ().Where (e => e.Attribute ("id") != null).ToDictionary (e => (string)e.Attribute ("id"));
+				var outlets = document.Descendants ("outlet").ToList ();
+				var actions = document.Descendants ("action").ToList ();
 				foreach (var outlet in outlets.OrderBy (o => (string)o.Attribute ("property") == "initialFirstResponder"))
-					Objeto ((string)outlet.Attribute ("destination"), (string)outlet.Attribute ("property"));
-				foreach (var accion in acciones)
-					Objeto (Duenio (accion), null);
+					ObjectFor ((string)outlet.Attribute ("destination"), (string)outlet.Attribute ("property"));
+				foreach (var action in actions)
+					ObjectFor (Owner (action), null);
 
 				foreach (var outlet in outlets) {
-					object duenio = Objeto (Duenio (outlet), null), destino = porId [(string)outlet.Attribute ("destination")];
-					string propiedad = (string)outlet.Attribute ("property");
-					if (propiedad == "initialFirstResponder")
-						PrimerRespondedor = destino;
+					object owner = ObjectFor (Owner (outlet), null), target = byId [(string)outlet.Attribute ("destination")];
+					string property = (string)outlet.Attribute ("property");
+					if (property == "initialFirstResponder")
+						FirstResponder = target;
 					else
-						duenio?.GetType ().GetProperty (propiedad, Miembros).SetValue (duenio, destino);
+						owner?.GetType ().GetProperty (property, Members).SetValue (owner, target);
 				}
-				foreach (var accion in acciones) {
-					string selector = (string)accion.Attribute ("selector");
-					object destino = Objeto ((string)accion.Attribute ("target"), null);
-					if (destino == null)
-						destino = Objetos.FirstOrDefault (o => o is NSViewController && Accion (o.GetType (), selector) != null)
-							?? Objetos.FirstOrDefault (o => o is NSApplicationDelegate && Accion (o.GetType (), selector) != null)
+				foreach (var action in actions) {
+					string selector = (string)action.Attribute ("selector");
+					object target = ObjectFor ((string)action.Attribute ("target"), null);
+					if (target == null)
+						target = Objects.FirstOrDefault (o => o is NSViewController && ActionMethod (o.GetType (), selector) != null)
+							?? Objects.FirstOrDefault (o => o is NSApplicationDelegate && ActionMethod (o.GetType (), selector) != null)
 							?? app;
-					Acciones [selector] = ((NSObject)porId [Duenio (accion)], destino);
+					Actions [selector] = ((NSObject)byId [Owner (action)], target);
 				}
 			}
 
-			static string Duenio (XElement conexion)
+			static string Owner (XElement connection)
 			{
-				return (string)conexion.Parent.Parent.Attribute ("id");
+				return (string)connection.Parent.Parent.Attribute ("id");
 			}
 
-			internal static MethodInfo Accion (Type tipo, string selector)
+			internal static MethodInfo ActionMethod (Type type, string selector)
 			{
-				return tipo.GetMethods (Miembros).FirstOrDefault (m => m.GetCustomAttribute<ActionAttribute> ()?.Selector == selector);
+				return type.GetMethods (Members).FirstOrDefault (m => m.GetCustomAttribute<ActionAttribute> ()?.Selector == selector);
 			}
 
 			// The object of a storyboard element, made the first time it is asked for: the
 			// application, a registered class of the program, or the stand-in of a control.
 			// First Responder and elements with no stand-in give null.
-			object Objeto (string id, string outlet)
+			object ObjectFor (string id, string outlet)
 			{
-				if (porId.TryGetValue (id, out var hecho))
-					return hecho;
-				var elemento = elementos [id];
-				string clase = (string)elemento.Attribute ("customClass");
-				Type tipo = clase == null ? null : AppDomain.CurrentDomain.GetAssemblies ()
+				if (byId.TryGetValue (id, out var made))
+					return made;
+				var element = elements [id];
+				string customClass = (string)element.Attribute ("customClass");
+				Type type = customClass == null ? null : AppDomain.CurrentDomain.GetAssemblies ()
 					.Where (a => a.GetReferencedAssemblies ().Any (r => r.Name == "Stubs")).SelectMany (a => a.GetTypes ())
-					.FirstOrDefault (t => t.GetCustomAttribute<RegisterAttribute> ()?.Name == clase);
-				object objeto;
-				if (elemento.Name.LocalName == "application")
-					objeto = app;
-				else if (tipo != null)
-					objeto = tipo.GetConstructor (new [] { typeof (IntPtr) }) != null
-						? Activator.CreateInstance (tipo, IntPtr.Zero) : Activator.CreateInstance (tipo, true);
-				else if (controles.TryGetValue (elemento.Name.LocalName, out tipo)) {
-					var control = (NSObject)Activator.CreateInstance (tipo);
+					.FirstOrDefault (t => t.GetCustomAttribute<RegisterAttribute> ()?.Name == customClass);
+				object obj;
+				if (element.Name.LocalName == "application")
+					obj = app;
+				else if (type != null)
+					obj = type.GetConstructor (new [] { typeof (IntPtr) }) != null
+						? Activator.CreateInstance (type, IntPtr.Zero) : Activator.CreateInstance (type, true);
+				else if (controls.TryGetValue (element.Name.LocalName, out type)) {
+					var control = (NSObject)Activator.CreateInstance (type);
 					control.Name = outlet ?? id;
-					string titulo = (string)(elemento.Element ("buttonCell") ?? elemento.Element ("textFieldCell") ?? elemento).Attribute ("title");
-					if (control is NSButton boton) {
-						boton.Title = titulo ?? "";
-						boton.Hidden = (string)elemento.Attribute ("hidden") == "YES";
+					string title = (string)(element.Element ("buttonCell") ?? element.Element ("textFieldCell") ?? element).Attribute ("title");
+					if (control is NSButton button) {
+						button.Title = title ?? "";
+						button.Hidden = (string)element.Attribute ("hidden") == "YES";
 					} else if (control is NSMenuItem item)
-						item.Title = titulo ?? "";
-					else if (control is NSTextField campo)
-						campo.StringValue = titulo ?? "";
-					objeto = control;
+						item.Title = title ?? "";
+					else if (control is NSTextField field)
+						field.StringValue = title ?? "";
+					obj = control;
 				} else
 					return null;
-				porId [id] = objeto;
-				Objetos.Add (objeto);
-				return objeto;
+				byId [id] = obj;
+				Objects.Add (obj);
+				return obj;
 			}
 		}
 	}
