@@ -114,38 +114,35 @@ namespace NGraphics
 
 	public abstract class PathOp
 	{
+		// The point that a MoveTo or LineTo goes to.
+		internal SKPoint To;
+
 		internal abstract void Add (SKPath path);
 	}
 
 	public class MoveTo : PathOp
 	{
-		readonly double x, y;
-
 		public MoveTo (double x, double y)
 		{
-			this.x = x;
-			this.y = y;
+			To = new SKPoint ((float)x, (float)y);
 		}
 
 		internal override void Add (SKPath path)
 		{
-			path.MoveTo ((float)x, (float)y);
+			path.MoveTo (To);
 		}
 	}
 
 	public class LineTo : PathOp
 	{
-		readonly double x, y;
-
 		public LineTo (double x, double y)
 		{
-			this.x = x;
-			this.y = y;
+			To = new SKPoint ((float)x, (float)y);
 		}
 
 		internal override void Add (SKPath path)
 		{
-			path.LineTo ((float)x, (float)y);
+			path.LineTo (To);
 		}
 	}
 
