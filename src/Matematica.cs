@@ -286,6 +286,7 @@ namespace iCalcu{
                     double dígitos =(double)número(1);
                     digitos = (int)dígitos;
                     if(digitos > maxCifras()){digitos = maxCifras();}
+                    if(digitos < 0){digitos = 0;}
 					excepción = _Alerta;
 					Mensaje = "dig= " + Convert.ToString(digitos);
 					return exp(1,digitos*-1);
@@ -564,10 +565,12 @@ namespace iCalcu{
 						else {cifra = número(p+1);}						
                         double Valor = round(número(p-1),(int)cifra);
 						
-                        Arreglo[p] = Valor;
-                        operación[p] = false;
-                        Arreglo.RemoveAt(p+1);
-                        operación.RemoveAt(p+1);
+                        // The rounded value replaces the value before ';', and ';' and its count go.
+                        Arreglo[p-1] = Valor;
+                        operación[p-1] = false;
+                        if(!operación[p+1]){Arreglo.RemoveAt(p+1);operación.RemoveAt(p+1);fórmula_Largo--;}
+                        Arreglo.RemoveAt(p);
+                        operación.RemoveAt(p);
                         fórmula_Largo--;
                             p++;
                         }else p++;
@@ -818,12 +821,12 @@ namespace iCalcu{
                         double FinalWhile = 0;
                         // 'h' after s, c or t is sinh, cosh or tanh, and an 'a' two places before
                         // makes it the inverse. In the inverse case, the 'a' is removed here so
-                        // that the inverse-trig pass below does not consume it. The result is
-                        // multiplied by gradianes, the radian-to-unit factor of the current mode.
+                        // that the inverse-trig pass below does not consume it. The result is not
+                        // an angle, so the angle mode does not apply to it.
                         if(i>1 && operación[i-2]==true && símbolo(i-2)== 'a'){
 						if(Tipo =='s'){FinalWhile = ln(Valor + Math.Sqrt(Valor*Valor + 1));}
 						else if(Tipo == 'c'){FinalWhile = ln(Valor + Math.Sqrt(Valor*Valor - 1));}
-						else if(Tipo == 't'){FinalWhile = ln(1 + Valor)/ ln(1 - Valor)*0.5;}
+						else if(Tipo == 't'){FinalWhile = (ln(1 + Valor) - ln(1 - Valor))*0.5;}
 						else{
 							excepción = _Sintaxis;
 							Mensaje = "Error de Sintaxis (hyp)";
@@ -841,7 +844,6 @@ namespace iCalcu{
 							Mensaje = "Error de Sintaxis (hyp)";
 						}
                         }
-						FinalWhile *= gradianes;
                         Arreglo[i-1] = FinalWhile;
                         operación[i-1] = false;
                         Arreglo.RemoveAt(i+1);
@@ -873,8 +875,10 @@ namespace iCalcu{
                         Arreglo[i] = Valor;
                         operación[i] = false;
                         Arreglo.RemoveAt(i+1);
+                        Arreglo.RemoveAt(i+1);
                         operación.RemoveAt(i+1);
-                        fórmula_Largo -= 1;i++;
+                        operación.RemoveAt(i+1);
+                        fórmula_Largo -= 2;i++;
                     }
 				    else i++;
 				}
@@ -1328,6 +1332,9 @@ namespace iCalcu{
 		//Ecuaciones para obtener las inversas de las funciones seno y coseno
         private double arctan(double x)
 		{
+		    // The series only converges quickly for small x: arctan x = 2·arctan(x / (1 + √(1+x²)))
+		    // brings any x below 0.5 first.
+		    if(Math.Abs(x) > .5) return 2 * arctan(x / (1 + Math.Sqrt(1 + x * x)));
 		    //sumatorias
 		    double num = x,valor = 1,den = x,pot = 1;   
 			for(int i = 2; i < 900; i++)
@@ -1616,20 +1623,23 @@ namespace iCalcu{
 					Valor = 0; n = 0; A = false; b = false;
 			        C= s[j];
 					while((C > '/' && C< ':') || C == '.' || C == '~' || C =='-'){
-						b = true;
 						if(C > '/' && C< ':') Valor = Valor*10 + (C - '0');
 						// A minus sign at position 0, or one that cannot be binary, is turned into
 						// the unary sign '~'. It stays binary when it follows a digit, ')', a
-						// constant, '!', a degree mark or a memory letter, or when the next
-						// character is not a digit.
+						// constant, x, ans, '!', '%', a degree mark or a memory letter, or when the
+						// next character is not a digit.
 						if(C == '-'){
 							if(j==0)C='~';
 							else{
 								if(s[j+1]<'0' || s[j+1]> '9' || s[j-1]==')' || s[j-1]=='p' || s[j-1]=='#' || s[j-1]=='e'
-								|| s[j-1]=='!' || s[j-1]=='º' || (s[j-1]>='0' && s[j-1]<='9') || (s[j-1]>='A' && s[j-1]<='Z')) break;
+								|| s[j-1]=='x' || s[j-1]=='k'
+								|| s[j-1]=='!' || s[j-1]=='%' || s[j-1]=='°' || (s[j-1]>='0' && s[j-1]<='9') || (s[j-1]>='A' && s[j-1]<='Z')) break;
 								else C='~';
 							}
 						}
+						// Set past the binary minus, so a minus after ')', a constant or x adds no
+						// number 0 before it.
+						b = true;
 						// A second unary sign on the same number, or one right after a digit,
 						// forces an integer division by zero. That throws into the catch below, so
 						// the formula is reported as a syntax message.
@@ -1676,7 +1686,7 @@ namespace iCalcu{
 			            operación.Add(true);
 					}
 				}
-		    }catch(Exception e){excepción = 3;Mensaje = e.Message + "\nMensaje de sintaxis formando números: ";}
+		    }catch(Exception e){excepción = _Sintaxis;Mensaje = e.Message + "\nMensaje de sintaxis formando números: ";}
 		}
 		//Cambia un tipo String por otro y si no detecta el tipo a buscar devuelve el string
 		private string cambiar(string s, string b,string c){

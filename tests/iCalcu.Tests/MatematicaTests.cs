@@ -33,6 +33,10 @@ namespace iCalcu.Tests
 		[InlineData ("-3+5", 2)]
 		[InlineData ("2*-3", -6)]
 		[InlineData ("-(2+1)", -3)]
+		[InlineData ("(1+2)-1", 2)]
+		[InlineData ("x-1", -1)]
+		[InlineData ("3.147;2", 3.14)]
+		[InlineData ("3.7;+1", 4)]
 		[InlineData ("2sqrt4*3sqrt9", 36)]
 		[InlineData ("2pi+3pi", 5 * Math.PI)]
 		[InlineData ("q(-8)", -2)]
@@ -55,6 +59,10 @@ namespace iCalcu.Tests
 		[InlineData (1, "cos(pi)", -1)]
 		[InlineData (2, "sin100", 1)]
 		[InlineData (0, "asin1", 90)]
+		[InlineData (0, "asin0.5+1", 31)]
+		[InlineData (0, "atan2", 63.43494882292201)]
+		[InlineData (0, "sinh1", 1.1752011936438014)]
+		[InlineData (0, "atanh0.5", 0.5493061443340549)]
 		public void Resolver_TrigonometricasEnElModoAngular (int modo, string formula, double esperado)
 		{
 			m.drg (modo);
@@ -113,6 +121,8 @@ namespace iCalcu.Tests
 			m.resolver ("dig=20");
 			Assert.Equal ("dig= 15", m.Mensaje);
 			Assert.Equal (3.333333333333333, m.resolver ("10:3"), 14);
+			m.resolver ("dig=-1");
+			Assert.Equal (3, m.resolver ("10:3"));
 			Assert.Equal (0, m.excepción);
 		}
 	}
