@@ -29,11 +29,10 @@ public class Lienzo
     public NSImage NuevaGrafica(int pantalla_Ancho, int pantalla_Alto, string formula, int proc, double interv = 1)
     {
         // Se calculan los puntos donde empiezan y terminan los ejes coordenados
-        double Xorigen = pantalla_Ancho / Xintervalo / 2d;
+        double Xorigen = pantalla_Ancho / 2d;
         double Yorigen = pantalla_Alto / 2;
-        double Xoriginal = -Xorigen;
-        // Xorigen was computed above with the previous interval, so the new one only takes effect
-        // from the next call.
+        // x starts from the left edge of the screen and moves interv a pixel.
+        double Xoriginal = -Xorigen * interv;
         Xintervalo = interv;
 
         double Yorigen_neutro = Yorigen;

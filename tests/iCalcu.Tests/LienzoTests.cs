@@ -35,6 +35,16 @@ namespace iCalcu.Tests
 		}
 
 		[Fact]
+		public void OtroIntervalo_DejaElOrigenEnElCentro ()
+		{
+			var lienzo = new Lienzo (m);
+			lienzo.NuevaGrafica (480, 640, "x:2", 3, 2);
+			NSImage imagen = lienzo.NuevaGrafica (480, 640, "x:2", 3, 2);
+			Assert.Equal (0, Puntos (imagen, 255, 255, 0, 0, 230));
+			Assert.True (Puntos (imagen, 0, 255, 0, 0, 55) > 0);
+		}
+
+		[Fact]
 		public void UnaFormulaInvalida_NoDibujaNada ()
 		{
 			Assert.Equal (0, Puntos (new Lienzo (m).NuevaGrafica (480, 640, "x+*", 3), 0, 255, 0, 0, 480));
