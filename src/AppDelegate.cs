@@ -33,7 +33,7 @@ namespace iCalcu
         {
             // The store is scoped to both the user and this assembly, so each user keeps a
             // separate copy of the file.
-            IsolatedStorageFile store = IsolatedStorageFile.GetStore(IsolatedStorageScope.Assembly|IsolatedStorageScope.User, null, null);
+            using IsolatedStorageFile store = IsolatedStorageFile.GetStore(IsolatedStorageScope.Assembly|IsolatedStorageScope.User, null, null);
             // FileMode.Create truncates an existing file, so every save replaces the previous
             // settings entirely.
             using (IsolatedStorageFileStream iStream = new IsolatedStorageFileStream(archivo, FileMode.Create, store))

@@ -80,7 +80,7 @@ namespace iCalcu
 		/// </summary>
 		public void GuardarSettings(String s, String archivo){
 			// The store is scoped to the current user and this assembly.
-			IsolatedStorageFile isolatedStorage = 
+			using IsolatedStorageFile isolatedStorage = 
 				IsolatedStorageFile.GetStore(IsolatedStorageScope.User | 
 					IsolatedStorageScope.Assembly,
 					null, null);
@@ -97,7 +97,7 @@ namespace iCalcu
 		/// </summary>
 		public String LeerSettings(String archivo){
 			String result = "";
-			var isolatedStorage = IsolatedStorageFile.GetStore (IsolatedStorageScope.User | 
+			using var isolatedStorage = IsolatedStorageFile.GetStore (IsolatedStorageScope.User | 
 				IsolatedStorageScope.Assembly,
 				null, 
 				null);

@@ -638,7 +638,7 @@ namespace iCalcu
         /// </summary>
         public void LeerSettings(string archivo)
         {
-            IsolatedStorageFile isf = IsolatedStorageFile.GetStore(IsolatedStorageScope.User | IsolatedStorageScope.Assembly, null, null);
+            using IsolatedStorageFile isf = IsolatedStorageFile.GetStore(IsolatedStorageScope.User | IsolatedStorageScope.Assembly, null, null);
             if (isf.FileExists(archivo))
             {
                 using (IsolatedStorageFileStream isfs = new IsolatedStorageFileStream(archivo, FileMode.Open, isf))
@@ -969,6 +969,7 @@ namespace iCalcu
                 A('f');
                 return;
             }
+            noAlpha();
             alpha = 3;
             Ocultar(4);
         }
@@ -1139,6 +1140,7 @@ namespace iCalcu
                 A('/');
                 return;
             }
+            noAlpha();
             alpha = 4;
             Ocultar(5);
         }
@@ -1197,6 +1199,7 @@ namespace iCalcu
                 A('=');
                 return;
             }
+            noAlpha();
             alpha = 2;
             Ocultar(3);
         }

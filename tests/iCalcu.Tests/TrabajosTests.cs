@@ -91,6 +91,15 @@ namespace iCalcu.Tests
 		}
 
 		[Fact]
+		public void Pre_ConMasDe27EntradasGuardaLas28UltimasYDaLaVuelta ()
+		{
+			string [] p = Pasos (Enumerable.Range (1, 29).SelectMany (i => new [] { "BtAC:", i + "+1", "BtResultado:" })
+				.Concat (Enumerable.Repeat ("BtPre:", 29)).ToArray ());
+			Assert.StartsWith ("Entrada1.StringValue: \nEntrada1.StringValue: 2+1\n", p [115]);
+			Assert.StartsWith ("Entrada1.StringValue: \nEntrada1.StringValue: 29+1\n", p [116]);
+		}
+
+		[Fact]
 		public void Memorias_StoAlphaSetYGet ()
 		{
 			string [] p = Pasos ("7", "BtSto:", "BtUno:", "BtAC:", "BtAlpha:", "BtDos:", "BtResultado:",
