@@ -1637,8 +1637,8 @@ namespace iCalcu{
 								else C='~';
 							}
 						}
-						// Set past the binary minus, so a minus after ')', a constant or x adds no
-						// number 0 before it.
+						// Only now is a number being read: a binary minus after ')', a constant or x
+						// breaks out above without adding a number 0.
 						b = true;
 						// A second unary sign on the same number, or one right after a digit,
 						// forces an integer division by zero. That throws into the catch below, so
