@@ -44,7 +44,7 @@ namespace iCalcu
         /// <summary>
         /// True while help mode is active. Every key handler checks it first.
         /// </summary>
-        bool _A;
+        bool modoAyuda;
         int estilo;
         NSColor colorResultado = NSColor.Green, colorFormula = NSColor.Blue;
 
@@ -85,7 +85,7 @@ namespace iCalcu
             }
             // Runs after the settings are read, so the saved formula is the first entry in the
             // history.
-            F3.Add((string)Matematica.Formula);
+            F3.Add(Matematica.Formula);
 
             if (m.drg() == 1)
             {
@@ -130,10 +130,10 @@ namespace iCalcu
         /// </summary>
         void Ocultar(int id)
         {
-            bool m = true;
+            bool atenuar = true;
             NSButton b = btShift;
 
-            if (id < 0) { id *= -1; m = false; }
+            if (id < 0) { id *= -1; atenuar = false; }
 
             switch (id)
             {
@@ -157,7 +157,7 @@ namespace iCalcu
                     break;
             }
 
-            b.AlphaValue = m ? 0.5f : 1.0f;
+            b.AlphaValue = atenuar ? 0.5f : 1.0f;
         }
 
 
@@ -210,15 +210,15 @@ namespace iCalcu
                 }
                 else
                 {
-                    int import = m.mem;
+                    int posMem = m.mem;
                     // For a function memory, the text between the first pair of double quotes is
                     // stored. If there is no closing quote, everything up to the end of the input
                     // is taken.
                     posic = entrada.IndexOf('\"') + 1;
                     int q = entrada.IndexOf('\"', posic);
                     if (q < posic) q = entrada.Length;
-                    Matematica.Memorias[import - 1] = entrada.Substring(posic, q - posic);
-                    sale = Convert.ToString((char)(import + 64)) + ":=\"" + Convert.ToString(Matematica.Memorias[import - 1]) + "\"";
+                    Matematica.Memorias[posMem - 1] = entrada.Substring(posic, q - posic);
+                    sale = Convert.ToString((char)(posMem + 64)) + ":=\"" + Convert.ToString(Matematica.Memorias[posMem - 1]) + "\"";
                 }
             }
             else
@@ -323,7 +323,7 @@ namespace iCalcu
         /// Shows the help text for one key. Each case fills an English title and text, plus a
         /// Spanish pair in es and mensaje. Keys with an empty case show blank text.
         /// </summary>
-        void A(char ayuda)
+        void MostrarAyuda(char ayuda)
         {
             string mensaje = "";
             string titulo = "";
@@ -581,7 +581,7 @@ namespace iCalcu
 
             // Leaving help mode here means each press of help explains exactly one key.
             noAlpha();
-            _A = false;
+            modoAyuda = false;
             Alerta(titulo, en);
         }
 
@@ -647,7 +647,7 @@ namespace iCalcu
                     {
                         // The angle mode is set on the instance first. The shared mode is then
                         // copied from it, so both hold the same value.
-                        m.drg((Convert.ToInt16(sr.ReadLine())));
+                        m.drg(Convert.ToInt16(sr.ReadLine()));
                         Matematica.modo = m.drg();
                         Matematica.idioma = Convert.ToInt16(sr.ReadLine());
                         Matematica.estilo = Convert.ToInt16(sr.ReadLine());
@@ -664,9 +664,9 @@ namespace iCalcu
 
         partial void BtAbre(Foundation.NSObject sender)
         {
-            if (_A)
+            if (modoAyuda)
             {
-                A('(');
+                MostrarAyuda('(');
                 return;
             }
             if (alpha > 0)
@@ -679,9 +679,9 @@ namespace iCalcu
 
         partial void BtAC(Foundation.NSObject sender)
         {
-            if (_A)
+            if (modoAyuda)
             {
-                A('z');
+                MostrarAyuda('z');
                 return;
             }
             if (alpha > 0)
@@ -705,9 +705,9 @@ namespace iCalcu
 
         partial void BtAlpha(AppKit.NSButton sender)
         {
-            if (_A)
+            if (modoAyuda)
             {
-                A('a');
+                MostrarAyuda('a');
                 return;
             }
             if (alpha > 0) { noAlpha(); return; }
@@ -717,9 +717,9 @@ namespace iCalcu
 
         partial void BtAns(Foundation.NSObject sender)
         {
-            if (_A)
+            if (modoAyuda)
             {
-                A('$');
+                MostrarAyuda('$');
                 return;
             }
             if (alpha > 0)
@@ -735,7 +735,7 @@ namespace iCalcu
         {
             // Pressing help while help mode is active leaves help mode and behaves like
             // shift+help, which shows the about box instead of the help prompt.
-            if (_A) { noAlpha(); _A = false; shift = true; }
+            if (modoAyuda) { noAlpha(); modoAyuda = false; shift = true; }
             if (shift)
             {
                 if (Matematica.idioma == 1)
@@ -746,18 +746,18 @@ namespace iCalcu
             }
             else
             {
-                // Help mode uses alpha 6 so that noAlpha restores the help button. _A makes every
-                // key show its help text instead of acting.
-                _A = true;
+                // Help mode uses alpha 6 so that noAlpha restores the help button. modoAyuda makes
+                // every key show its help text instead of acting.
+                modoAyuda = true;
                 alpha = 6;
                 Ocultar(6);
             }
         }
         partial void BtCero(Foundation.NSObject sender)
         {
-            if (_A)
+            if (modoAyuda)
             {
-                A('0');
+                MostrarAyuda('0');
                 return;
             }
             if (alpha > 0)
@@ -769,9 +769,9 @@ namespace iCalcu
         }
         partial void BtCierra(Foundation.NSObject sender)
         {
-            if (_A)
+            if (modoAyuda)
             {
-                A(')');
+                MostrarAyuda(')');
                 return;
             }
             if (alpha > 0)
@@ -784,9 +784,9 @@ namespace iCalcu
 
         partial void BtCinco(Foundation.NSObject sender)
         {
-            if (_A)
+            if (modoAyuda)
             {
-                A('5');
+                MostrarAyuda('5');
                 return;
             }
             if (alpha > 0)
@@ -798,9 +798,9 @@ namespace iCalcu
         }
         partial void BtCos(Foundation.NSObject sender)
         {
-            if (_A)
+            if (modoAyuda)
             {
-                A('c');
+                MostrarAyuda('c');
                 return;
             }
             if (alpha > 0)
@@ -812,9 +812,9 @@ namespace iCalcu
         }
         partial void BtCuatro(Foundation.NSObject sender)
         {
-            if (_A)
+            if (modoAyuda)
             {
-                A('4');
+                MostrarAyuda('4');
                 return;
             }
             if (alpha > 0)
@@ -826,9 +826,9 @@ namespace iCalcu
         }
         partial void BtDecimal(Foundation.NSObject sender)
         {
-            if (_A)
+            if (modoAyuda)
             {
-                A('.');
+                MostrarAyuda('.');
                 return;
             }
             if (alpha > 0)
@@ -841,9 +841,9 @@ namespace iCalcu
 
         partial void BtDel(Foundation.NSObject sender)
         {
-            if (_A)
+            if (modoAyuda)
             {
-                A('d');
+                MostrarAyuda('d');
                 return;
             }
             if (alpha > 0)
@@ -882,9 +882,9 @@ namespace iCalcu
 
         partial void BtDivision(Foundation.NSObject sender)
         {
-            if (_A)
+            if (modoAyuda)
             {
-                A(':');
+                MostrarAyuda(':');
                 return;
             }
             if (alpha > 0)
@@ -896,9 +896,9 @@ namespace iCalcu
         }
         partial void BtDos(Foundation.NSObject sender)
         {
-            if (_A)
+            if (modoAyuda)
             {
-                A('2');
+                MostrarAyuda('2');
                 return;
             }
             if (alpha > 0)
@@ -910,9 +910,9 @@ namespace iCalcu
         }
         partial void BtDrg(AppKit.NSButton sender)
         {
-            if (_A)
+            if (modoAyuda)
             {
-                A('°');
+                MostrarAyuda('°');
             }
             else
             {
@@ -938,9 +938,9 @@ namespace iCalcu
         }
         partial void BtExp(Foundation.NSObject sender)
         {
-            if (_A)
+            if (modoAyuda)
             {
-                A('_');
+                MostrarAyuda('_');
                 return;
             }
             if (alpha > 0)
@@ -964,9 +964,9 @@ namespace iCalcu
 
         partial void BtGet(AppKit.NSButton sender)
         {
-            if (_A)
+            if (modoAyuda)
             {
-                A('f');
+                MostrarAyuda('f');
                 return;
             }
             noAlpha();
@@ -976,27 +976,27 @@ namespace iCalcu
 
         partial void BtLn(Foundation.NSObject sender)
         {
-            if (_A)
+            if (modoAyuda)
             {
-                A('n');
+                MostrarAyuda('n');
                 return;
             }
             Completar(shift ? "e" : "ln");
         }
         partial void BtLog(Foundation.NSObject sender)
         {
-            if (_A)
+            if (modoAyuda)
             {
-                A('l');
+                MostrarAyuda('l');
                 return;
             }
             Completar(shift ? "invlog" : "log");
         }
         partial void BtNueve(Foundation.NSObject sender)
         {
-            if (_A)
+            if (modoAyuda)
             {
-                A('9');
+                MostrarAyuda('9');
                 return;
             }
             if (alpha > 0)
@@ -1008,9 +1008,9 @@ namespace iCalcu
         }
         partial void BtOcho(Foundation.NSObject sender)
         {
-            if (_A)
+            if (modoAyuda)
             {
-                A('8');
+                MostrarAyuda('8');
                 return;
             }
             if (alpha > 0)
@@ -1022,9 +1022,9 @@ namespace iCalcu
         }
         partial void BtPotencia(Foundation.NSObject sender)
         {
-            if (_A)
+            if (modoAyuda)
             {
-                A('^');
+                MostrarAyuda('^');
                 return;
             }
             Completar(shift ? "root" : "^");
@@ -1032,9 +1032,9 @@ namespace iCalcu
 
         partial void BtPre(Foundation.NSObject sender)
         {
-            if (_A)
+            if (modoAyuda)
             {
-                A('q');
+                MostrarAyuda('q');
                 return;
             }
 
@@ -1050,9 +1050,9 @@ namespace iCalcu
         }
         partial void BtProducto(Foundation.NSObject sender)
         {
-            if (_A)
+            if (modoAyuda)
             {
-                A('*');
+                MostrarAyuda('*');
                 return;
             }
             if (alpha > 0)
@@ -1065,9 +1065,9 @@ namespace iCalcu
         }
         partial void BtRaiz(Foundation.NSObject sender)
         {
-            if (_A)
+            if (modoAyuda)
             {
-                A('v');
+                MostrarAyuda('v');
                 return;
             }
             if (alpha > 0)
@@ -1079,9 +1079,9 @@ namespace iCalcu
         }
         partial void BtResta(Foundation.NSObject sender)
         {
-            if (_A)
+            if (modoAyuda)
             {
-                A('-');
+                MostrarAyuda('-');
                 return;
             }
             if (alpha > 0)
@@ -1106,7 +1106,7 @@ namespace iCalcu
             // The style is synced before help mode is checked, so a pending theme change is
             // applied even when help is shown.
             ActualizarMenu();
-            if (_A) {A('r');return;}
+            if (modoAyuda) {MostrarAyuda('r');return;}
             // An empty input is evaluated as "0".
             var t = Entrada1.StringValue.Length > 0 ? Entrada1.StringValue : "0";
             Salida1.StringValue = Respuesta(t);   
@@ -1120,9 +1120,9 @@ namespace iCalcu
 
         partial void BtSeis(Foundation.NSObject sender)
         {
-            if (_A)
+            if (modoAyuda)
             {
-                A('6');
+                MostrarAyuda('6');
 
                 return;
             }
@@ -1135,9 +1135,9 @@ namespace iCalcu
         }
         partial void BtSet(AppKit.NSButton sender)
         {
-            if (_A)
+            if (modoAyuda)
             {
-                A('/');
+                MostrarAyuda('/');
                 return;
             }
             noAlpha();
@@ -1147,9 +1147,9 @@ namespace iCalcu
 
         partial void BtShift(AppKit.NSButton sender)
         {
-            if (_A)
+            if (modoAyuda)
             {
-                A('b');
+                MostrarAyuda('b');
                 return;
             }
             // The toggle is applied first. When it turns shift off, shift is set back to true so
@@ -1166,9 +1166,9 @@ namespace iCalcu
 
         partial void BtSiete(Foundation.NSObject sender)
         {
-            if (_A)
+            if (modoAyuda)
             {
-                A('7');
+                MostrarAyuda('7');
                 return;
             }
             if (alpha > 0)
@@ -1180,9 +1180,9 @@ namespace iCalcu
         }
         partial void BtSin(Foundation.NSObject sender)
         {
-            if (_A)
+            if (modoAyuda)
             {
-                A('s');
+                MostrarAyuda('s');
                 return;
             }
             if (alpha > 0)
@@ -1194,9 +1194,9 @@ namespace iCalcu
         }
         partial void BtSto(AppKit.NSButton sender)
         {
-            if (_A)
+            if (modoAyuda)
             {
-                A('=');
+                MostrarAyuda('=');
                 return;
             }
             noAlpha();
@@ -1205,9 +1205,9 @@ namespace iCalcu
         }
         partial void BtSuma(Foundation.NSObject sender)
         {
-            if (_A)
+            if (modoAyuda)
             {
-                A('+');
+                MostrarAyuda('+');
                 return;
             }
             if (alpha > 0)
@@ -1222,9 +1222,9 @@ namespace iCalcu
         }
         partial void BtTan(Foundation.NSObject sender)
         {
-            if (_A)
+            if (modoAyuda)
             {
-                A('t');
+                MostrarAyuda('t');
                 return;
             }
             if (alpha > 0)
@@ -1236,9 +1236,9 @@ namespace iCalcu
         }
         partial void BtTres(Foundation.NSObject sender)
         {
-            if (_A)
+            if (modoAyuda)
             {
-                A('3');
+                MostrarAyuda('3');
                 return;
             }
             if (alpha > 0)
@@ -1250,9 +1250,9 @@ namespace iCalcu
         }
         partial void BtUno(Foundation.NSObject sender)
         {
-            if (_A)
+            if (modoAyuda)
             {
-                A('1');
+                MostrarAyuda('1');
                 return;
             }
             if (alpha > 0)
