@@ -190,7 +190,7 @@ namespace iCalcu{
             if(formula.Length == 0){formula = "0";}
 			// A previous error or alert state is cleared before a new evaluation. A plain state (0
 			// or 1) is kept.
-			if(excepción>1){Clear();}
+			if(excepción>_Grafica){Clear();}
 			formarNum(formula);
 			try{
 				return Resolver();
@@ -213,7 +213,7 @@ namespace iCalcu{
 	    ///	  </returns>
 	    /// </summary>
 		public double resolver(string fórmula, double x){
-			if(excepción>1){Clear();}
+			if(excepción>_Grafica){Clear();}
             this.x = x;
 			formarNum(fórmula);
 			try{
@@ -243,7 +243,7 @@ namespace iCalcu{
 	    ///	  </returns>
 	    /// </summary>
 		public ArrayList fórmula(string fórmula, double menor, double mayor, double intervalo){
-			if(excepción>1){Clear();}
+			if(excepción>_Grafica){Clear();}
 			ArrayList Tabla = new ArrayList();
             // One entry per step from menor while below mayor. For example, menor 0, mayor 1 and
             // intervalo 0.25 give x = 0, 0.25, 0.5, 0.75. Each value is computed by
@@ -1380,7 +1380,7 @@ namespace iCalcu{
 		private double ln(double x)
 		{
 			// Sets a syntax state and returns -Infinity for x <= 0 instead of throwing.
-			if(x <= 0){excepción = 4;Mensaje = "NaN: log(x<=0)";return double.NegativeInfinity;}
+			if(x <= 0){excepción = _Sintaxis;Mensaje = "NaN: log(x<=0)";return double.NegativeInfinity;}
 			else if(x >= 2.0)
 			{
 				// For 2 <= x < 10 it uses ln x = -ln(1/x), so the series only sees arguments below
@@ -1442,7 +1442,7 @@ namespace iCalcu{
 		private double raizN(double a, int b){
 			if(b%2==0){
 				if(a<0){
-					excepción = 4;
+					excepción = _Sintaxis;
 					Mensaje = "NaN: Raíz Par x<0";
 			        return double.NegativeInfinity;
 				}else raíz=true;
@@ -1646,7 +1646,7 @@ namespace iCalcu{
 						if(C == '~'){
 						    if(A || (j>0 && s[j-1]>='0' && s[j-1]<= '9')){
 								Mensaje = "Mensaje de Sintaxis en el símbolo negativo.";
-								excepción = 3;
+								excepción = _Memoria;
 								C=(char)(1/cero);
 							}
 							A = true;
@@ -1795,7 +1795,7 @@ namespace iCalcu{
 	    ///	  </returns>
 	    /// </summary>
         public double resolver(Estructura fórmula, double x){
-            if(excepción>1){Clear();}
+            if(excepción>_Grafica){Clear();}
             this.x = x;
             // The lists are copied because Resolver shrinks Arreglo and operación in place as it
             // folds tokens, and the shared Estructura must stay intact for the next x.
@@ -1805,7 +1805,7 @@ namespace iCalcu{
                 //Resolver
 			    return Resolver();
 			}catch(Exception e){
-				excepción = 3;
+				excepción = _Memoria;
                 Mensaje = e.Message + "\nMensaje de Sintaxis.";
 				return 0;
 			}
