@@ -157,14 +157,14 @@ namespace iCalcu{
 		/// beyond the number of letters are ignored.
 		/// </summary>
 		public void setMemorias(string M){
-			string m = M, val;
-			int M_Max = m.Length;
+			string val;
+			int M_Max = M.Length;
 			int cont = 0;
 			for(int x=0; x<M_Max;x++){
 				if(cont < letras){
 					val = "";
-					for(x++; x<M_Max && m[x]!='¿' ; x++){
-						val += m[x];
+					for(x++; x<M_Max && M[x]!='¿' ; x++){
+						val += M[x];
 					}
 					if(val.Length == 0){val = "0";}
 					memorias[cont] = Convert.ToDouble(val); cont++;
@@ -283,8 +283,7 @@ namespace iCalcu{
 				mem = 0;
                 //DEG RAD GRAD solo en la primera posición.
                 if(fórmula_Largo > 1 && operación[0] == true && símbolo(0) == 'd'){
-                    double dígitos =(double)número(1);
-                    digitos = (int)dígitos;
+                    digitos = (int)número(1);
                     if(digitos > maxCifras()){digitos = maxCifras();}
                     if(digitos < 0){digitos = 0;}
 					excepción = _Alerta;
@@ -292,14 +291,14 @@ namespace iCalcu{
 					return exp(1,digitos*-1);
                 }
                 if(fórmula_Largo > 1 && operación[0] == true && símbolo(0) == '['){
-                    double modo = número(1);
+                    double nuevoModo = número(1);
 					excepción = _Alerta;
                     // Mode 3 maps to the current mode, so "drg" only reports the mode without
                     // changing it.
-                    if(modo==3){modo=drg();}
-                    if(modo==0){drg(0);Mensaje = "Modo DEG";}
-                    else if(modo==1){drg(1);Mensaje = "Modo RAD";}
-                    else if(modo==2){drg(2);Mensaje = "Modo GRAD";}
+                    if(nuevoModo==3){nuevoModo=drg();}
+                    if(nuevoModo==0){drg(0);Mensaje = "Modo DEG";}
+                    else if(nuevoModo==1){drg(1);Mensaje = "Modo RAD";}
+                    else if(nuevoModo==2){drg(2);Mensaje = "Modo GRAD";}
                     return 1;
                 }
                 //Asignación de variables de A-Z
@@ -347,7 +346,7 @@ namespace iCalcu{
 						for(i=0; i<fórmula_Largo && !(Nueva_Operación[i]==true && (char)Nuevo[i]==')');i++){}
 						j=i;
 						//encontrar el que abre
-						for(i=i; i>=0 && !(Nueva_Operación[i]==true && Nuevo[i].ToString() == "(");i--){}
+						for(; i>=0 && !(Nueva_Operación[i]==true && Nuevo[i].ToString() == "(");i--){}
 						int k=i;
 						// A number directly before '(' means multiplication, so "2(3)" is treated
 						// as 2*(3). The indices past the inserted '*' shift by one.
@@ -463,7 +462,7 @@ namespace iCalcu{
                             fecha = true;
                         }
                         if(operación[dateCont+1]==true && símbolo(dateCont+1)=='}'){
-                            Arreglo[dateCont] = (double)aux;
+                            Arreglo[dateCont] = aux;
                             operación[dateCont]= false;
                         }
                         else{
@@ -632,18 +631,18 @@ namespace iCalcu{
 						// Degrees°minutes°seconds are folded into decimal degrees. Up to three
 						// parts are consumed. For example, 1°30° gives 1 + 30/60 = 1.5. contador
 						// is the number of tokens removed after the first value.
-						double horas=0, min=0;
+						double minutos=0, segundos=0;
 						double valor = número(i-1);
 						int contador=1;
 						if(i+2 <fórmula_Largo && operación[i+2] && símbolo(i+2)=='°'){
-							horas = número(i+1);
+							minutos = número(i+1);
 							contador=3;
 							if(i+4<fórmula_Largo && operación[i+4] && símbolo(i+4)=='°'){
-								min = número(i+3);
+								segundos = número(i+3);
 								contador=5;
 							}
 						}
-                        Arreglo[i-1] =  grados(valor,horas,min);
+                        Arreglo[i-1] =  grados(valor,minutos,segundos);
                         operación[i-1] = false;
 						for(int jj=0;jj<contador;jj++){
                             Arreglo.RemoveAt(i);
@@ -818,15 +817,15 @@ namespace iCalcu{
                     if(operación[i]==true && símbolo(i)=='h'){
                         char Tipo = símbolo(i-1);
                         double Valor = número(i+1);
-                        double FinalWhile = 0;
+                        double ValorObtenido = 0;
                         // 'h' after s, c or t is sinh, cosh or tanh, and an 'a' two places before
                         // makes it the inverse. In the inverse case, the 'a' is removed here so
                         // that the inverse-trig pass below does not consume it. The result is not
                         // an angle, so the angle mode does not apply to it.
                         if(i>1 && operación[i-2]==true && símbolo(i-2)== 'a'){
-						if(Tipo =='s'){FinalWhile = ln(Valor + Math.Sqrt(Valor*Valor + 1));}
-						else if(Tipo == 'c'){FinalWhile = ln(Valor + Math.Sqrt(Valor*Valor - 1));}
-						else if(Tipo == 't'){FinalWhile = (ln(1 + Valor) - ln(1 - Valor))*0.5;}
+						if(Tipo =='s'){ValorObtenido = ln(Valor + Math.Sqrt(Valor*Valor + 1));}
+						else if(Tipo == 'c'){ValorObtenido = ln(Valor + Math.Sqrt(Valor*Valor - 1));}
+						else if(Tipo == 't'){ValorObtenido = (ln(1 + Valor) - ln(1 - Valor))*0.5;}
 						else{
 							excepción = _Sintaxis;
 							Mensaje = "Error de Sintaxis (hyp)";
@@ -836,15 +835,15 @@ namespace iCalcu{
                             i--;fórmula_Largo--;
                         }
 						else{
-						if(Tipo =='s'){FinalWhile = ((euler(Valor)- 1/euler(Valor))*0.5);}
-						else if(Tipo == 'c'){FinalWhile = ((euler(Valor)+ 1/euler(Valor))*0.5);}
-						else if(Tipo == 't'){FinalWhile = ((euler(Valor)- 1/euler(Valor))*0.5)/((euler(Valor)+ 1/euler(Valor))*0.5);}
+						if(Tipo =='s'){ValorObtenido = ((euler(Valor)- 1/euler(Valor))*0.5);}
+						else if(Tipo == 'c'){ValorObtenido = ((euler(Valor)+ 1/euler(Valor))*0.5);}
+						else if(Tipo == 't'){ValorObtenido = ((euler(Valor)- 1/euler(Valor))*0.5)/((euler(Valor)+ 1/euler(Valor))*0.5);}
 						else{
 							excepción = _Sintaxis;
 							Mensaje = "Error de Sintaxis (hyp)";
 						}
                         }
-                        Arreglo[i-1] = FinalWhile;
+                        Arreglo[i-1] = ValorObtenido;
                         operación[i-1] = false;
                         Arreglo.RemoveAt(i+1);
                         Arreglo.RemoveAt(i);
@@ -1241,13 +1240,13 @@ namespace iCalcu{
 		//Método potencia
 		private double potencia(double x, int y)
 		{
-		    if(y > 0) return x * potencia(x,y = y - 1);
+		    if(y > 0) return x * potencia(x,y - 1);
 		    if(y == 0) return 1;
 		    else return 1 / potencia(x,-1 * y);
 		}
 		private int potencia(int x, int y)
 		{
-		    if(y > 0) return x * potencia(x,y = y - 1);
+		    if(y > 0) return x * potencia(x,y - 1);
 		    if(y == 0) return 1;
 		    else return 1 / potencia(x,-1 * y);
 		}
@@ -1257,7 +1256,7 @@ namespace iCalcu{
 		/// </summary>
 		private double potencia(double x, double y)
 		{
-		    if(y > 0) return x * potencia(x,y = y - 1);
+		    if(y > 0) return x * potencia(x,y - 1);
 		    if(y == 0) return 1;
 		    else return 1 / potencia(x,-1 * y);
 		}
@@ -1278,8 +1277,8 @@ namespace iCalcu{
 		private double exp(double x, double factor)
 		{
 		    if(factor == 0) return x;
-		    else if(factor > 0) return 10 * exp(x,factor = factor - 1);
-		    else return .1 * exp(x,factor = factor + 1);
+		    else if(factor > 0) return 10 * exp(x,factor - 1);
+		    else return .1 * exp(x,factor + 1);
 		}
 			//Arcsen, Arccos
 		private double factorial(double x, double y, double sumatoria){
@@ -1355,11 +1354,11 @@ namespace iCalcu{
 			    // 1º30'0''. Seconds are cut to 3 decimals, and remainders below 1e-5 are shown as
 			    // 0.
 			    double min = (x - (int)x) * 60;
-			    int horas = (int)min;
-			    double seg = (min - horas) * 60;
+			    int minutos = (int)min;
+			    double seg = (min - minutos) * 60;
 				seg = round(seg,3);
 				if(Math.Abs(seg) < 0.00001)seg=0;
-			    return Convert.ToString((int)x) + "º" + Convert.ToString(horas) + "'" + Convert.ToString(seg) + "''";
+			    return Convert.ToString((int)x) + "º" + Convert.ToString(minutos) + "'" + Convert.ToString(seg) + "''";
 			}
             private double grados(double horas,double minutos,double segundos)
 			{
