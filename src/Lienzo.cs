@@ -32,14 +32,14 @@ public class Lienzo
         double Xorigen = pantalla_Ancho / 2d;
         double Yorigen = pantalla_Alto / 2;
         // x starts from the left edge of the screen and moves interv a pixel.
-        double Xoriginal = -Xorigen * interv;
+        double Xinicial = -Xorigen * interv;
         Xintervalo = interv;
 
-        double Yorigen_neutro = Yorigen;
-        double Xorigen_neutro = Xoriginal;
+        double Yvalor = Yorigen;
+        double Xvalor = Xinicial;
 
         bool dibujar_ = false;
-        double X_neutro = 0, Y_neutro = 0;
+        double Xanterior = 0, Yanterior = 0;
 
         canvas = Platforms.Current.CreateImageCanvas(
             new Size(pantalla_Ancho, pantalla_Alto), 2);
@@ -66,24 +66,24 @@ public class Lienzo
         {
             for (int i = 0; i < pantalla_Ancho; i++)
             {
-                Xorigen_neutro += Xintervalo;
+                Xvalor += Xintervalo;
 
                 try
                 {
-                    Yorigen_neutro = R.resolver(formula, Xorigen_neutro);
+                    Yvalor = R.resolver(formula, Xvalor);
                 }
                 catch (Exception) { R.excepción = Matematica._Sintaxis; }
 
                 // An infinite result is marked as a math error, so that point is skipped like a
                 // failed evaluation.
-                if ((double.IsPositiveInfinity(Yorigen_neutro)) ||
-                    (double.IsNegativeInfinity(Yorigen_neutro)))
+                if ((double.IsPositiveInfinity(Yvalor)) ||
+                    (double.IsNegativeInfinity(Yvalor)))
                 { R.excepción = Matematica._Matematico; }
 
-                double X = (Xorigen_neutro / Xintervalo) + Xorigen;
+                double X = (Xvalor / Xintervalo) + Xorigen;
                 // Screen Y grows downward, so the value is negated before being offset by the
                 // horizontal axis.
-                double Y = (Yorigen_neutro * -1) + Yorigen;
+                double Y = (Yvalor * -1) + Yorigen;
                 if (R.excepción <= Matematica._Alerta)
                 {
                     if (proc == 2)
@@ -93,25 +93,25 @@ public class Lienzo
                     else if (proc == 3)
                     {
                         // The first valid point only sets dibujar_, so a line never starts from
-                        // the zeroed X_neutro and Y_neutro.
-                        if (dibujar_) canvas.DrawLine(X_neutro, Y_neutro, X, Y, Colors.Green, 1.0f);
+                        // the zeroed Xanterior and Yanterior.
+                        if (dibujar_) canvas.DrawLine(Xanterior, Yanterior, X, Y, Colors.Green, 1.0f);
                         else dibujar_ = true;
                     }
 
-                    X_neutro = X;
-                    Y_neutro = Y;
+                    Xanterior = X;
+                    Yanterior = Y;
 
                     if (R.raíz)
                     {
                         R.Raíz = true;
-                        Yorigen_neutro = R.resolver(formula, Xorigen_neutro);
+                        Yvalor = R.resolver(formula, Xvalor);
                         R.raíz = false;
                         R.Raíz = false;
                         // 57.29577951308232 is 180/π, so a radian result becomes degrees before
                         // plotting; the same factor is used in the degree-mode loop.
-                        Yorigen_neutro *= 57.29577951308232;
-                        double XX = (Xorigen_neutro / Xintervalo) + Xorigen;
-                        double YY = (Yorigen_neutro * -1) + Yorigen;
+                        Yvalor *= 57.29577951308232;
+                        double XX = (Xvalor / Xintervalo) + Xorigen;
+                        double YY = (Yvalor * -1) + Yorigen;
                         canvas.DrawLine(XX, YY, XX + 0.5, YY + 0.5, Colors.Green, 1.0f);
                     }
                 }
@@ -128,34 +128,34 @@ public class Lienzo
             // The bound 181 makes x = 180 the last sample when interv is 1.
             for (double x = -180; x < 181; x += interv)
             {
-                Yorigen_neutro = R.resolver(formula, x);
-                Yorigen_neutro *= 57.29577951308232;
+                Yvalor = R.resolver(formula, x);
+                Yvalor *= 57.29577951308232;
 
                 double X = (x) + Xorigen;
-                double Y = (Yorigen_neutro * -1) + Yorigen;
+                double Y = (Yvalor * -1) + Yorigen;
 
                 if (R.excepción <= Matematica._Alerta)
                 {
                     if (dibujar_)
                     {
-                        canvas.DrawLine(X_neutro, Y_neutro, X, Y, Colors.Blue, 1.0f);
+                        canvas.DrawLine(Xanterior, Yanterior, X, Y, Colors.Blue, 1.0f);
                     }
                     dibujar_ = true;
                 }
                 else { dibujar_ = false; }
 
-                X_neutro = X;
-                Y_neutro = Y;
+                Xanterior = X;
+                Yanterior = Y;
 
                 if (R.raíz)
                 {
                     R.Raíz = true;
-                    Yorigen_neutro = R.resolver(formula, x);
+                    Yvalor = R.resolver(formula, x);
                     R.raíz = false;
                     R.Raíz = false;
-                    Yorigen_neutro *= 57.29577951308232;
+                    Yvalor *= 57.29577951308232;
                     X = (x) + Xorigen;
-                    Y = (Yorigen_neutro * -1) + Yorigen;
+                    Y = (Yvalor * -1) + Yorigen;
                     canvas.DrawLine(X, Y, X + 0.5, Y + 0.5, Colors.Blue, 1.0f);
                 }
             }
