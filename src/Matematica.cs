@@ -78,7 +78,7 @@ namespace iCalcu{
 		public bool lógica = false;
         public bool fecha = false; 
 		public int mem = 0;
-        private double aux;
+        private double ahora;
 	        
 		//Variables para trabajar la fórmula
         private IList<bool> operación;
@@ -229,11 +229,11 @@ namespace iCalcu{
 	    ///    <param name='fórmula' >
 	    ///       La formula a calcular.
 		///	  </param>
-        ///	  <param name='desde' >
+        ///	  <param name='menor' >
         ///       Desde el punto de partida.
         ///	  </param>
-        ///	  <param name='hasta' >
-        ///       Hasta el punto de partida.
+        ///	  <param name='mayor' >
+        ///       Hasta el punto final.
         ///	  </param>
         ///	  <param name='intervalo' >
         ///       Diferencia mínima para variable x.
@@ -458,11 +458,11 @@ namespace iCalcu{
 			    while(dateCont < fórmula_Largo){
                     if(operación[dateCont]==true && símbolo(dateCont)=='{'){
                         if(!fecha){
-                            aux = DateTime.Now.Ticks;
+                            ahora = DateTime.Now.Ticks;
                             fecha = true;
                         }
                         if(operación[dateCont+1]==true && símbolo(dateCont+1)=='}'){
-                            Arreglo[dateCont] = aux;
+                            Arreglo[dateCont] = ahora;
                             operación[dateCont]= false;
                         }
                         else{
